@@ -169,6 +169,7 @@ public class GameController : MonoBehaviour
 	public void ResumeGame(){
 		gameState = GAME_STATE.GAME;
 		Time.timeScale = 1;
+		gameUI.HidePausePanel ();
 		// Restores only if the volume is still exactly the halved value, so a change made while
 		// paused is kept.
 		if (audioSource.volume == (float)(savedVolume * 0.5)) {

@@ -1,0 +1,7 @@
+public enum GAME_STATE
+{
+    PRESS_TO_START,
+    GAME,
+    PAUSE,
+    END_GAME
+}

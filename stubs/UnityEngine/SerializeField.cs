@@ -1,0 +1,6 @@
+// Stand-in for the Unity engine: marks a private field that the scene sets.
+namespace UnityEngine
+{
+    [System.AttributeUsage(System.AttributeTargets.Field)]
+    public class SerializeField : System.Attribute { }
+}
