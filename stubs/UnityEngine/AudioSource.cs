@@ -21,6 +21,6 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip oneShot) => Log(oneShot);
 
-        void Log(AudioClip played) => (this.played ??= new List<AudioClip>()).Add(played);
+        void Log(AudioClip asked) => (played ??= new List<AudioClip>()).Add(asked);
     }
 }
