@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var now = new Dictionary<(BoxCollider2D, BoxCollider2D), int>();
-            List<BoxCollider2D> colliders = Host.Live<BoxCollider2D>();
+            List<BoxCollider2D> colliders = Host.Live<BoxCollider2D>().FindAll(c => c.GetComponent<Rigidbody2D>() == null);
             foreach (Rigidbody2D body in Host.Live<Rigidbody2D>())
             {
                 body.velocity += new Vector2(0, -Gravity * body.gravityScale * dt);
@@ -27,7 +27,6 @@ namespace UnityEngine
                 var begun = new List<Collision2D>();
                 foreach (BoxCollider2D other in colliders)
                 {
-                    if (other.GetComponent<Rigidbody2D>() != null) continue;
                     Vector2 aMin = box.Min, aMax = box.Max, bMin = other.Min, bMax = other.Max;
                     float left = aMax.x - bMin.x, right = bMax.x - aMin.x, down = aMax.y - bMin.y, up = bMax.y - aMin.y;
                     if (left <= 0 || right <= 0 || down <= 0 || up <= 0) continue;
