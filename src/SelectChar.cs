@@ -207,7 +207,7 @@ public class SelectChar : MonoBehaviour
                 break;
             case PLAYER_SELECT.PLAYER_8_SELECT:
                 player8Control = CheckKey();
-                if (player8Control != KeyCode.Backspace && player8Control != player1Control && player8Control != player2Control && player8Control != player3Control && player8Control != player4Control && player8Control != player5Control && player8Control != player6Control && player8Control != player7Control)
+                if (numberOfPlayers < 8 && player8Control != KeyCode.Backspace && player8Control != player1Control && player8Control != player2Control && player8Control != player3Control && player8Control != player4Control && player8Control != player5Control && player8Control != player6Control && player8Control != player7Control)
                 {
                     PlayerPrefs.SetInt("Player8Control", (int)player8Control);
                     numberOfPlayers++;
@@ -216,8 +216,9 @@ public class SelectChar : MonoBehaviour
                     SelectionSprite8.SetActive(false);
 
                     // After the eighth claim the state does not advance, so this branch keeps
-                    // polling. The coroutine gives a 2-second pause that leaves the last label
-                    // visible before the panel changes.
+                    // polling, but numberOfPlayers is then 8 and no further key is claimed. The
+                    // coroutine gives a 2-second pause that leaves the last label visible before
+                    // the panel changes.
                     StartCoroutine(SavePrefabs());
                 }
                 // Still polled during that pause, so pressing Space can call SaveAndStart before

@@ -51,11 +51,14 @@ public class MatchTests
     public void EighthKeyStartsTheMatchTwoSecondsLater()
     {
         Play.Select(KeyCode.A, KeyCode.B, KeyCode.C, KeyCode.D, KeyCode.E, KeyCode.F, KeyCode.G, KeyCode.H);
+        Play.Key(KeyCode.I);
+        Assert.Equal("H", Play.Label("SelectedKey8Label"));
         Host.Run(1.9f);
         Assert.NotNull(GameObject.Find("SelectCharPanel"));
         Host.Run(0.2f);
         Assert.Null(GameObject.Find("SelectCharPanel"));
         Assert.Equal(8, PlayerPrefs.GetInt("numberOfPlayers"));
+        Assert.Equal(104, PlayerPrefs.GetInt("Player8Control"));
     }
 
     [Fact]
