@@ -25,7 +25,6 @@ public class GameController : MonoBehaviour
 
     private GameUI gameUI;
 
-    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
     static GameController _instance;
 
 	GAME_STATE gameState = GAME_STATE.PRESS_TO_START;

@@ -8,7 +8,6 @@ public class HeadCollider : MonoBehaviour {
 	[SerializeField]
 	float rayDistance = 0;
 
-	[System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
 	PlayerController _playerController;
 
 	public PlayerController playerController
