@@ -103,7 +103,7 @@ public class GameController : MonoBehaviour
 				// Volume is saved again here so ResumeGame can tell whether it is still the halved
 				// value.
 				savedVolume = audioSource.volume;
-				audioSource.volume = (float)(savedVolume * 0.5);
+				audioSource.volume = savedVolume * 0.5f;
 			} 
 			// index ends as the highest-numbered living player, which is the winner when exactly
 			// one is alive. With zero alive, no game over is raised.
@@ -171,7 +171,7 @@ public class GameController : MonoBehaviour
 		gameUI.HidePausePanel ();
 		// Restores only if the volume is still exactly the halved value, so a change made while
 		// paused is kept.
-		if (audioSource.volume == (float)(savedVolume * 0.5)) {
+		if (audioSource.volume == savedVolume * 0.5f) {
 			audioSource.volume = savedVolume;
 		}
 	}
@@ -182,7 +182,7 @@ public class GameController : MonoBehaviour
 		// Freezes scaled time, which also stops respawn Invokes and tile waves.
 		Time.timeScale = 0;
 		savedVolume = audioSource.volume;
-		audioSource.volume = (float)(savedVolume * 0.5);
+		audioSource.volume = savedVolume * 0.5f;
     }
 
 	/// <summary>
