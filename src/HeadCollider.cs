@@ -31,7 +31,7 @@ public class HeadCollider : MonoBehaviour {
 		// A Player-tagged collider above any detector means this character was landed on.
 		foreach (Transform eye in headsDetector) {
 			Vector2 eyePos = new Vector2 (eye.position.x, eye.position.y);
-			Ray2D dra = new Ray2D (eyePos,Vector2.up);
+			Ray2D ray = new Ray2D (eyePos,Vector2.up);
 
 			RaycastHit2D rayCast = Physics2D.Raycast (eyePos, Vector2.up, rayDistance);
 			if (rayCast.collider != null) {
@@ -50,7 +50,7 @@ public class HeadCollider : MonoBehaviour {
 				}
 			}
 
-			Debug.DrawLine (eyePos, eyePos + dra.direction * rayDistance, Color.cyan);
+			Debug.DrawLine (eyePos, eyePos + ray.direction * rayDistance, Color.cyan);
 		}
 	}
 }
