@@ -187,8 +187,7 @@ public class PlayerMove : MonoBehaviour {
 
 	//---Jump---
 	void Jump() {
-		Vector2 jump = new Vector2 (0, 0); //using a new vector (jump) in order to keep the x-speed
-		jump = new Vector2 (myBody.velocity.x, 0);
+		Vector2 jump = new Vector2 (myBody.velocity.x, 0); //using a new vector (jump) in order to keep the x-speed
 
 		myBody.Sleep ();
 		myBody.velocity = jump;
